@@ -58,8 +58,7 @@ namespace GenerativeDesign
                 elem = DocumentManager.Instance.CurrentDBDocument.GetElement(reference);
 
             // Always a one-item sequence; a null element casts to T without error.
-            var elems = new Element[] { elem };
-            return elems.Cast<T>();
+            return new Element[] { elem }.Cast<T>();
         }
 
         /// <summary>
@@ -85,13 +84,12 @@ namespace GenerativeDesign
             }
 
             List<T> elems = new List<T>();
-            Element elem = null;
 
             foreach (Reference reference in refs)
             {
-                elem = DocumentManager.Instance.CurrentDBDocument.GetElement(reference);
+                Element elem = DocumentManager.Instance.CurrentDBDocument.GetElement(reference);
                 // The filter admitted only T, so this cast holds for each picked element.
-                elems.Add((T)(object)elem);
+                elems.Add((T)elem);
             }
 
             // Return element(s);
