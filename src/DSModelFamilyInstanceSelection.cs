@@ -93,7 +93,7 @@ namespace GenerativeDesign
     }
 
     /// <summary>
-    /// Select the Revit Fymily Instances Element By Clicking
+    /// Select the Revit Family Instances Element By Clicking
     /// </summary>
     [IsDesignScriptCompatible]
     [NodeName("Select Multiple Family Instances")]
@@ -133,7 +133,7 @@ namespace GenerativeDesign
     }
 
     /// <summary>
-    /// View customization class for DSFamilySelection.
+    /// View customization class for family instance selection nodes.
     /// </summary>
     public class DSFamilyInstanceSelectionNodeViewCustomization : SelectionBaseNodeViewCustomization<FamilyInstance, Element>, INodeViewCustomization<ElementSelection<FamilyInstance>>
     {

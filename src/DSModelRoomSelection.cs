@@ -57,7 +57,7 @@ namespace GenerativeDesign
     }
 
     /// <summary>
-    /// View customization class for DSRoomsSelection.
+    /// View customization class for room selection nodes.
     /// </summary>
     public class DSRoomSelectionNodeViewCustomization : SelectionBaseNodeViewCustomization<Room, Element>, INodeViewCustomization<ElementSelection<Room>>
     {
